@@ -120,6 +120,7 @@ namespace XMLWrapper
             {
                 m_XmlTextWriter.WriteElementString("A", strTemp);
             }
+            m_XmlTextWriter.WriteEndElement();
         }
 
         public virtual void WriteTwoDimensionElement(string TagName, string[,] Value, uint Index1, uint Index2)

@@ -41,7 +41,8 @@ namespace XMLWrapper.Tests
             XMLInterface xml = new XMLInterface("Tests");
             xml.WriteStartDocument();
             xml.WriteStartElement("Root");
-            xml.WriteSingleElementString("S", "text");
+            xml.WriteOneDimensionElement("One", new string[] { "a", "b" }, 2);
+            xml.WriteSingleElementInteger("I", 42);
             xml.WriteSingleElementUnsignedLong("UL", UInt64.MaxValue);
             xml.WriteSingleElementBoolean("Flag", true);
             xml.WriteSingleElementCharacter("Ch", 'x');
@@ -52,6 +53,8 @@ namespace XMLWrapper.Tests
             xml.WriteEndElement();
             xml.LoadXmlDocument();
 
+            Assert.Contains("<One><A>a</A><A>b</A></One><I>42</I>", xml.GetXmlString());
+            Assert.Equal(42, xml.GetIntegerFromXmlDocument("/Root/I", -1, -1, -1));
             Assert.Equal(UInt64.MaxValue, xml.GetUnsignedLongFromXmlDocument("/Root/UL", -1, -1, -1));
             Assert.True(xml.GetBooleanFromXmlDocument("/Root/Flag", -1, -1, -1));
             Assert.Equal('x', xml.GetCharacterFromXmlDocument("/Root/Ch", -1, -1, -1));
