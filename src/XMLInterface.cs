@@ -416,7 +416,8 @@ namespace XMLWrapper
                 m_XmlNodeArray = new ArrayList();
             // ArrayList.Add returns the position of the new entry, and that position is the handle
             // callers pass back as NodeIndex. The first node stored gets 0, the next 1, and so on.
-            // Handles stay valid until ReleaseXmlNode() replaces the list.
+            // Handles stay valid until ReleaseXmlNode() replaces the list or ReleaseXmlNode(int)
+            // releases that one handle.
             return m_XmlNodeArray.Add(xmlNode);
         }
 
@@ -465,14 +466,24 @@ namespace XMLWrapper
             return m_XmlNodeListArray.Add(xmlNodeList);
         }
 
+        /// <summary>
+        /// The entry is set to null rather than removed, so the other handles keep their
+        /// positions. A released handle then fails as an unknown one does.
+        /// </summary>
         public virtual bool ReleaseXmlNode(int NodeIndex)
         {
-            return false;
+            if ((NodeIndex < 0) || (NodeIndex >= m_XmlNodeArray.Count) || (m_XmlNodeArray[NodeIndex] == null))
+                return false;
+            m_XmlNodeArray[NodeIndex] = null;
+            return true;
         }
 
         public virtual bool ReleaseXmlNodeList(int NodeListIndex)
         {
-            return false;
+            if ((NodeListIndex < 0) || (NodeListIndex >= m_XmlNodeListArray.Count) || (m_XmlNodeListArray[NodeListIndex] == null))
+                return false;
+            m_XmlNodeListArray[NodeListIndex] = null;
+            return true;
         }
 
         /// <summary>
@@ -1567,14 +1578,23 @@ namespace XMLWrapper
             return strTemp;
         }
 
+        /// <summary>
+        /// "GetValue" gives the get log and "SetValue" the set log; any other selector gives an
+        /// empty array.
+        /// </summary>
         public virtual string[] RetrieveExceptionLog(string ExceptionType)
         {
+            if (ExceptionType == "GetValue")
+                return (string[])m_GetValueExceptionLog.ToArray(typeof(string));
+            else if (ExceptionType == "SetValue")
+                return (string[])m_SetValueExceptionLog.ToArray(typeof(string));
             return new string[0];
         }
 
         public virtual void PrintExceptionLog(string ExceptionType)
         {
-
+            foreach (string Temp in RetrieveExceptionLog(ExceptionType))
+                Console.WriteLine(Temp);
         }
         #endregion
 

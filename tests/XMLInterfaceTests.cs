@@ -149,6 +149,11 @@ namespace XMLWrapper.Tests
             Assert.Equal(8, xml.GetIntegerFromXmlDocument("/Root/Grid", 0, 0, -1));
             Assert.Equal("Ship", xml.GetStringFromXmlDocument("/Root/Name", -1, -1, -1));
             Assert.False(xml.SetIntegerValueAtNode(1, grid, -1, 0, -1));
+            Assert.True(xml.ReleaseXmlNode(grid));
+            Assert.False(xml.ReleaseXmlNode(grid));
+            Assert.Throws<NullReferenceException>(() => xml.GetStringFromNode(grid, -1, -1, -1));
+            Assert.False(xml.SetStringValueAtNode("x", grid, -1, -1, -1));
+            Assert.Equal("Ship", xml.GetStringFromNode(name, -1, -1, -1));
             Assert.True(xml.ReleaseXmlNode());
             Assert.False(xml.ReleaseXmlNode());
             Assert.Equal(0, xml.GetNode("/Root/Run"));
@@ -171,6 +176,11 @@ namespace XMLWrapper.Tests
             Assert.True(xml.SetSByteValueAtNodeList(-2, inner, 0, 1, -1));
             Assert.Equal(-2, xml.GetIntegerFromXmlDocument("/Root/Cube", 0, 0, 1));
             Assert.False(xml.SetIntegerValueAtNodeList(1, grid, -1, -1, -1));
+            Assert.True(xml.ReleaseXmlNodeList(grid));
+            Assert.False(xml.ReleaseXmlNodeList(grid));
+            Assert.Throws<NullReferenceException>(() => xml.GetNumberOfChildrenInNodeList(grid));
+            Assert.False(xml.SetStringValueAtNodeList("x", grid, 0, -1, -1));
+            Assert.Equal("4", xml.GetStringFromNodeList(second, 1, -1, -1));
             Assert.True(xml.ReleaseXmlNodeList());
             Assert.Equal(0, xml.GetNodeList("/Root", -1, -1));
         }
@@ -190,13 +200,18 @@ namespace XMLWrapper.Tests
         }
 
         [Fact]
-        public void ExceptionLogListsGetPathsBeforeSetPaths()
+        public void ExceptionLogIsRetrievedWholeAndByType()
         {
             XMLInterface xml = Loaded();
             Assert.Null(xml.RetrieveExceptionLog());
             xml.SetIntegerAtXmlDocument("/Root/Gone", 1, -1, -1, -1);
             xml.GetIntegerFromXmlDocument("/Root/Lost", -1, -1, -1);
             Assert.Equal("/Root/Lost\n/Root/Gone\n", xml.RetrieveExceptionLog());
+            Assert.Throws<ArgumentException>(() => xml.GetNode("/Root/Lost2"));
+            Assert.Equal(new string[] { "/Root/Lost", "/Root/Lost2" }, xml.RetrieveExceptionLog("GetValue"));
+            Assert.Equal(new string[] { "/Root/Gone" }, xml.RetrieveExceptionLog("SetValue"));
+            Assert.Empty(xml.RetrieveExceptionLog("Other"));
+            Assert.Equal("/Root/Gone\n", CaptureConsole(() => xml.PrintExceptionLog("SetValue")).Replace("\r\n", "\n"));
         }
 
         [Fact]
