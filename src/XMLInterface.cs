@@ -1256,7 +1256,7 @@ namespace XMLWrapper
             {
                 // A failed set returns false rather than throwing, and the path is kept in the set
                 // log.
-                Console.Write("SetValueAtXmlDocument(): Exception {0}", exe);
+                Console.WriteLine("SetValueAtXmlDocument(): Exception {0}", exe);
                 if (m_SetValueExceptionLog == null)
                     m_SetValueExceptionLog = new ArrayList();
                 m_SetValueExceptionLog.Add(Path);
