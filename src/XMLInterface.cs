@@ -468,7 +468,8 @@ namespace XMLWrapper
 
         /// <summary>
         /// The entry is set to null rather than removed, so the other handles keep their
-        /// positions. A released handle then fails as an unknown one does.
+        /// positions. As with an unknown handle, the getters then throw and the setters return
+        /// false.
         /// </summary>
         public virtual bool ReleaseXmlNode(int NodeIndex)
         {
